@@ -33,7 +33,7 @@ namespace Libnids_CSharp_Wrapper
         public int scan_num_ports;
         public NoMemPtr no_mem;
         public IPFilterPtr ip_filter;
-        public char[] pcap_filter;
+        public IntPtr pcap_filter;
         public int promisc;
         public int one_loop_less;
     };
