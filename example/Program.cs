@@ -53,8 +53,9 @@ namespace Libnids_Example
                     packet.BinaryData = bytes;
                     packet.IsRequest = isRequest;
                     packet.tcpSessionParams = new TCPSessionParams(data.sessionID, data.srcIP, data.srcPort, data.destIP, data.destPort);
-                    Console.WriteLine((packet.IsRequest ? "request " : "response ") + packet.tcpSessionParams.srcIP + ":" + packet.tcpSessionParams.srcPort
-                        + " " + packet.tcpSessionParams.destIP + ":" + packet.tcpSessionParams.destPort + " " + packet.PacketData.TrimEnd('\n'));
+                    TCPSessionParams session = packet.tcpSessionParams;
+                    Console.WriteLine((packet.IsRequest ? "request " : "response ") + session.srcIP + ":" + session.srcPort
+                        + " " + session.destIP + ":" + session.destPort + " " + packet.PacketData.TrimEnd('\n'));
                     break;
                 default:
                     Console.WriteLine("ended " + (nids_state)stream.nids_state + " " + Libnids.AdresToStr(stream.addr));
