@@ -67,8 +67,9 @@ namespace Libnids_CSharp_Wrapper
         /// </summary>
         private void _RegisterTCP_default_EventHandler(ref TCP_STREAM stream, IntPtr Params)
         {
-            if (_RegisterTCP_EventHandler != null)
-                _RegisterTCP_EventHandler(ref stream,  Params);
+            TCPPacketHandler subscribers = _RegisterTCP_EventHandler;
+            if (subscribers != null)
+                subscribers(ref stream,  Params);
         }
         #endregion EventHandling
         #region Public interface
