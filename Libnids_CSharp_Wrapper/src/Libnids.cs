@@ -118,20 +118,20 @@ namespace Libnids_CSharp_Wrapper
         private static byte[] PtrToByteArray(IntPtr ptr)
         {
             // when we have no length
-            byte[] bytes_2 = new byte[1000];
+            byte[] bytes = new byte[1000];
             int i = 0;
             while (true)
             {
-                bytes_2[i] = Marshal.ReadByte(ptr, i);
-                if (bytes_2[i] == 0x00)
+                bytes[i] = Marshal.ReadByte(ptr, i);
+                if (bytes[i] == 0x00)
                     break;
                 i++;
-                if (i >= bytes_2.Length)
-                    Array.Resize<byte>(ref bytes_2, bytes_2.Length * 2);
+                if (i >= bytes.Length)
+                    Array.Resize<byte>(ref bytes, bytes.Length * 2);
             }
-            Array.Resize<byte>(ref bytes_2, i);
+            Array.Resize<byte>(ref bytes, i);
 
-            return bytes_2;
+            return bytes;
         }
 
         /// <summary>
