@@ -63,9 +63,9 @@ namespace Libnids_CSharp_Wrapper
             this.sessionID = stream.hash_index;
             this.srcIP = Libnids.int_ntoa(stream.addr.saddr);
             // The ports are ushort, so the conversion always fits in an int.
-            this.srcPort = Convert.ToInt32(stream.addr.source);
+            this.srcPort = stream.addr.source;
             this.destIP = Libnids.int_ntoa(stream.addr.daddr);
-            this.destPort = Convert.ToInt32(stream.addr.dest);
+            this.destPort = stream.addr.dest;
 
         }
     }
