@@ -1,7 +1,7 @@
 /*
- * Stand-in for the native LibnidsCPP.dll that Libnids.2.cs imports: the eight functions it calls,
+ * Stand-in for the native LibnidsCPP.dll that Libnids.cs imports: the eight functions it calls,
  * handed on to Debian's libnids. The structs below follow the C# field order of struct.cs and
- * libnids.cs, and are copied field by field to and from libnids's own.
+ * NIDS_PRM.cs, and are copied field by field to and from libnids's own.
  */
 #include <arpa/inet.h>
 #include <stdio.h>
